@@ -6,7 +6,6 @@ namespace QuasaRex
     /// The handler takes no arguments, matching OnDriveLeave on the source interface, so the event
     /// carries no data.
     /// </summary>
-    [global::System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(16)))]
     [global::System.Runtime.InteropServices.ComVisibleAttribute(false)]
     public delegate void __UserKey_OnDriveLeaveEventHandler();
     
@@ -189,6 +188,10 @@ namespace QuasaRex
     [global::System.Runtime.InteropServices.ComImportAttribute()]
     public class UserKeyClass : QuasaRex._UserKey, QuasaRex.UserKey, QuasaRex.__UserKey_Event
     {
+        [global::System.Runtime.CompilerServices.SpecialNameAttribute()]
+        [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        public virtual extern void _VtblGap7_482();
+
         /// <summary>
         /// Each extern member is carried out by the COM runtime. The DispId here must equal the one
         /// on the same method in _UserKey, or late-bound calls reach the wrong member.
@@ -260,6 +263,27 @@ namespace QuasaRex
         public virtual extern short CheckDevice();
     }
     
+    /// <summary>
+    /// The coclass interface: what "new UserKey()" creates is a UserKeyClass.
+    /// </summary>
+    [global::System.Runtime.InteropServices.ComImportAttribute()]
+    [global::System.Runtime.InteropServices.GuidAttribute("A8186D04-F578-44FB-917C-8E2193D920D0")]
+    [global::System.Runtime.InteropServices.CoClassAttribute(typeof(QuasaRex.UserKeyClass))]
+    public interface UserKey : QuasaRex._UserKey, QuasaRex.__UserKey_Event
+    {
+    }
+
+    /// <summary>
+    /// The event interface over __UserKey. Its add and remove methods are carried out by
+    /// __UserKey_EventProvider, which the runtime creates for it.
+    /// </summary>
+    [global::System.Runtime.InteropServices.ComEventInterfaceAttribute(typeof(QuasaRex.__UserKey), typeof(QuasaRex.__UserKey_EventProvider))]
+    [global::System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(16)))]
+    [global::System.Runtime.InteropServices.ComVisibleAttribute(false)]
+    public interface __UserKey_Event
+    {
+    }
+
     [global::System.Runtime.InteropServices.ComImportAttribute()]
     [global::System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(4304)))]
     [global::System.Runtime.InteropServices.GuidAttribute("A8186D04-F578-44FB-917C-8E2193D920D0")]
