@@ -300,7 +300,7 @@ namespace RealMail
 
 		public void SaveAttatch( string strAttPath, string strSender,string strAttName, string strAttContent,string strDate)
 		{
-				string[] names = AttachList[0].FileName.Split( ".".ToCharArray() );
+				string[] names = strAttName.Split( ".".ToCharArray() );
 				string strDir = strAttPath + "\\" + strSender + "\\" + names[0] + strDate;
 				if ( !IsUnderFolder( strAttPath, strDir ) || !IsUnderFolder( strAttPath, strDir + "\\" + strAttName ) )
 				{
