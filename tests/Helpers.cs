@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
+using System.Linq;
 using System.IO;
 using System.Net.Sockets;
 using System.Reflection;
@@ -31,6 +33,56 @@ namespace Tests
 			string dir=Path.Combine(Path.GetTempPath(),"senddata-"+Guid.NewGuid().ToString("N"));
 			Directory.CreateDirectory(dir);
 			return dir;
+		}
+	}
+
+	/// <summary>
+	/// Answers the modal windows a test opens: records and closes each message box with Answer,
+	/// and hands any other new window to OnForm once.
+	/// </summary>
+	public sealed class Dialogs : IDisposable
+	{
+		public readonly List<string> Messages=new List<string>();
+		public DialogResult Answer=DialogResult.OK;
+		public Action<Form> OnForm;
+		readonly HashSet<Form> seen=new HashSet<Form>();
+		readonly System.Windows.Forms.Timer timer=new System.Windows.Forms.Timer();
+
+		public Dialogs()
+		{
+			foreach(Form f in Application.OpenForms)
+				seen.Add(f);
+			timer.Interval=50;
+			timer.Tick+=delegate
+			{
+				foreach(Form f in Application.OpenForms.Cast<Form>().ToArray())
+				{
+					if(f.GetType().Name=="MessageBoxForm")
+					{
+						if(seen.Add(f))
+							Messages.Add(Ui.Get<string>(f,"msgbox_text"));
+						f.DialogResult=Answer;
+					}
+					else if(f.Modal && seen.Add(f) && OnForm!=null)
+						OnForm(f);
+				}
+			};
+			timer.Start();
+		}
+		// lets the program's timers and windows run for a while, or until the condition holds
+		public void Wait(Func<bool> done,int ms)
+		{
+			for(int i=0;i<ms/20 && !done();i++)
+			{
+				Application.DoEvents();
+				Thread.Sleep(20);
+			}
+		}
+		public void Dispose()
+		{
+			timer.Dispose();
+			foreach(Form f in Application.OpenForms.Cast<Form>().ToArray())
+				f.Dispose();
 		}
 	}
 

@@ -934,6 +934,7 @@ namespace SendData
 			this.UserKey.OcxState = ((System.Windows.Forms.AxHost.State)(resources.GetObject("UserKey.OcxState")));
 			this.UserKey.Size = new System.Drawing.Size(50, 33);
 			this.UserKey.TabIndex = 56;
+			this.UserKey.OnDriveLeave += new System.EventHandler(this.UserKey_OnDriveLeave);
 			// 
 			// label36
 			// 
@@ -1861,32 +1862,32 @@ namespace SendData
 					vEle.SetLinkWJ(FileList);
 
 					// Maps the combo text onto the enum. Text not listed leaves the level unset,
-					// and both "" and "无密" map to MJType_Null.
+					// and both "" and "无密" map to WM.
 					switch(this.MJ.Text)
 					{
 						case "无密":
-							vEle.setMJ(eFile.eFileClass.MJType.MJType_Null);
+							vEle.setMJ(eFile.eFileClass.MJType.WM);
 							break;
 						case "":
-							vEle.setMJ(eFile.eFileClass.MJType.MJType_Null);
+							vEle.setMJ(eFile.eFileClass.MJType.WM);
 							break;
 						case "秘密":
-							vEle.setMJ(eFile.eFileClass.MJType.MJType_MiMi);
+							vEle.setMJ(eFile.eFileClass.MJType.MM);
 							break;
 						case "机密":
-							vEle.setMJ(eFile.eFileClass.MJType.MJType_JiMi);
+							vEle.setMJ(eFile.eFileClass.MJType.JM);
 							break;
 						case "绝密":
-							vEle.setMJ(eFile.eFileClass.MJType.MJType_JueMi);
+							vEle.setMJ(eFile.eFileClass.MJType.UM);
 							break;
 						case "国内":
-							vEle.setMJ(eFile.eFileClass.MJType.MJType_GuoNei);
+							vEle.setMJ(eFile.eFileClass.MJType.GN);
 							break;
 						case "内部":
-							vEle.setMJ(eFile.eFileClass.MJType.MJType_NeiBu);
+							vEle.setMJ(eFile.eFileClass.MJType.NB);
 							break;
 						case "公开":
-							vEle.setMJ(eFile.eFileClass.MJType.MJType_GongKai);
+							vEle.setMJ(eFile.eFileClass.MJType.GK);
 							break;
 						default:
 							break;
@@ -1895,28 +1896,28 @@ namespace SendData
 					switch(this.SJLX.Text)
 					{
 						case "文本":
-							vEle.setSJLX(eFile.eFileClass.SJLXType.SJLXType_WenBen);
+							vEle.setSJLX(eFile.eFileClass.SJLXType.TEXT);
 							break;
 						case "图像、照片":
-							vEle.setSJLX(eFile.eFileClass.SJLXType.SJLXType_TuXiang);
+							vEle.setSJLX(eFile.eFileClass.SJLXType.PIC);
 							break;
 						case "音频（声音与音乐）":
-							vEle.setSJLX(eFile.eFileClass.SJLXType.SJLXType_YinPin);
+							vEle.setSJLX(eFile.eFileClass.SJLXType.AUDIO);
 							break;
 						case "视频（电影与录像带）":
-							vEle.setSJLX(eFile.eFileClass.SJLXType.SJLXType_SP);
+							vEle.setSJLX(eFile.eFileClass.SJLXType.VIDEO);
 							break;
 						case "数据库与光盘数据表":
-							vEle.setSJLX(eFile.eFileClass.SJLXType.SJLXType_DB);
+							vEle.setSJLX(eFile.eFileClass.SJLXType.TABLE);
 							break;
 						case "图形":
-							vEle.setSJLX(eFile.eFileClass.SJLXType.SJLXType_TX);
+							vEle.setSJLX(eFile.eFileClass.SJLXType.SHAPE);
 							break;
 						case "网页":
-							vEle.setSJLX(eFile.eFileClass.SJLXType.SJLXType_WY);
+							vEle.setSJLX(eFile.eFileClass.SJLXType.WEBPAGE);
 							break;
 						case "其它":
-							vEle.setSJLX(eFile.eFileClass.SJLXType.SJLXType_QT);
+							vEle.setSJLX(eFile.eFileClass.SJLXType.ELSE);
 							break;
 						default:
 							break;
@@ -1925,34 +1926,34 @@ namespace SendData
 					switch(this.ZT.Text)
 					{
 						case "只读光盘CD-ROM":
-							vEle.setZT(eFile.eFileClass.ZTType.ZTType_ZD_CD);
+							vEle.setZT(eFile.eFileClass.ZTType.CDROM);
 							break;
 						case "一次性写光盘CD-R、DVD-R":
-							vEle.setZT(eFile.eFileClass.ZTType.ZTType_ZD_YC);
+							vEle.setZT(eFile.eFileClass.ZTType.CDRDVDR);
 							break;
 						case "可擦写光盘CD-RW、DVD-RW":
-							vEle.setZT(eFile.eFileClass.ZTType.ZTType_ZD_KC);
+							vEle.setZT(eFile.eFileClass.ZTType.CDRWDVDRW);
 							break;
 						case "磁带DAT":
-							vEle.setZT(eFile.eFileClass.ZTType.ZTType_DaiCi);
+							vEle.setZT(eFile.eFileClass.ZTType.DAT);
 							break;
 						case "硬磁盘":
-							vEle.setZT(eFile.eFileClass.ZTType.ZTType_YingPan);
+							vEle.setZT(eFile.eFileClass.ZTType.HDISK);
 							break;
 						case "软磁盘":
-							vEle.setZT(eFile.eFileClass.ZTType.ZTType_RuanPan);
+							vEle.setZT(eFile.eFileClass.ZTType.FLOOPY);
 							break;
 						case "缩微胶片":
-							vEle.setZT(eFile.eFileClass.ZTType.ZTType_XuWei);
+							vEle.setZT(eFile.eFileClass.ZTType.MICROFILM);
 							break;
 						case "政务网络":
-							vEle.setZT(eFile.eFileClass.ZTType.ZTType_ZWWANG);
+							vEle.setZT(eFile.eFileClass.ZTType.GOVNET);
 							break;
 						case "邮件":
-							vEle.setZT(eFile.eFileClass.ZTType.ZTType_Mail);
+							vEle.setZT(eFile.eFileClass.ZTType.MAIL);
 							break;
 						case "其它":
-							vEle.setZT(eFile.eFileClass.ZTType.ZTType_QT);
+							vEle.setZT(eFile.eFileClass.ZTType.ELSE);
 							break;
 						default:
 							break;
