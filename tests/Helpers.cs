@@ -64,7 +64,7 @@ namespace Tests
 						f.DialogResult=Answer;
 					}
 					else if(f.Modal && seen.Add(f) && OnForm!=null)
-						OnForm(f);
+						f.BeginInvoke(OnForm,f);	// out of the tick, so that the timer goes on
 				}
 			};
 			timer.Start();

@@ -10,7 +10,7 @@ namespace Tests
 	/// The main window as the program runs it, in the test output folder as program folder
 	/// (the runner is copied there, so Application.StartupPath is that folder).
 	/// </summary>
-	public class MainWindowTests : IDisposable
+	public class ProgramFolder : IDisposable
 	{
 		protected static readonly string Dir=Application.StartupPath;
 		protected readonly string Key=Ui.NewFolder();
@@ -18,7 +18,7 @@ namespace Tests
 		protected SendData.frmMain main;
 		readonly string settings;
 
-		public MainWindowTests()
+		public ProgramFolder()
 		{
 			foreach(string d in new[]{"DataPackage","FileDocument","TempFile","Document","Update","MailData","MailInfo"})
 				if(Directory.Exists(Dir+"/"+d))
@@ -31,7 +31,7 @@ namespace Tests
 			Environment.SetEnvironmentVariable("QUASAREX_KEY",Key);
 			dialogs=new Dialogs();
 		}
-		public virtual void Dispose()
+		public void Dispose()
 		{
 			dialogs.Dispose();
 			File.WriteAllText(Dir+"/DataPath.xml",settings);
@@ -106,6 +106,10 @@ namespace Tests
 			C<ListView>("ListPackage").Items.Cast<ListViewItem>().First(i=>i.Text==package).Checked=true;
 		}
 
+	}
+
+	public class MainWindowTests : ProgramFolder
+	{
 		[Fact]
 		public void StartsWithTheKeysValuesAndThePackageList()
 		{

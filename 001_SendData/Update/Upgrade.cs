@@ -1,8 +1,10 @@
 using System;
 using System.Diagnostics;
+using System.IO;
+using System.IO.Compression;
+using System.Reflection;
 using System.Threading;
 using System.Xml;
-using ICSharpCode.SharpZipLib.Zip;
 
 namespace Upgrade
 {
@@ -22,12 +24,25 @@ namespace Upgrade
 			}
 			for(int i=0;i<600 && Process.GetProcessesByName("SendData").Length>0;i++)
 				Thread.Sleep(100);
-			string dir=AppDomain.CurrentDomain.BaseDirectory;
-			new FastZip().ExtractZip(args[0],dir,null);
+			// 程序目录（SendData用"\"拼接路径启动本程序，非Windows系统上先换成本机的分隔符）
+			string dir=Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location.Replace('\\',Path.DirectorySeparatorChar));
+			// Mono takes the "\" out of the arguments it is started with; the package is then the one
+			// SendData downloads into the Update folder of the program
+			string package=File.Exists(args[0])?args[0]:Path.Combine(Path.Combine(dir,"Update"),"Update.zip");
+			using(ZipArchive zip=ZipFile.OpenRead(package))
+			{
+				foreach(ZipArchiveEntry entry in zip.Entries)
+				{
+					string file=Path.Combine(dir,entry.FullName);
+					Directory.CreateDirectory(Path.GetDirectoryName(file));
+					if(entry.Name!="")
+						entry.ExtractToFile(file,true);
+				}
+			}
 			XmlDocument doc=new XmlDocument();
-			doc.Load(dir+"DataPath.xml");
+			doc.Load(Path.Combine(dir,"DataPath.xml"));
 			doc.DocumentElement["vSersion"].InnerText=args[1];
-			doc.Save(dir+"DataPath.xml");
+			doc.Save(Path.Combine(dir,"DataPath.xml"));
 			return 0;
 		}
 	}

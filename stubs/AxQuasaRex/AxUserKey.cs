@@ -73,6 +73,13 @@ namespace AxQuasaRex
 		{
 		}
 
+		protected override void Dispose(bool disposing)
+		{
+			if(disposing)
+				timer.Dispose();
+			base.Dispose(disposing);
+		}
+
 		private void timer_Tick(object sender, EventArgs e)
 		{
 			if(inserted && !File.Exists(KeyFile))
