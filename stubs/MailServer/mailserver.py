@@ -46,15 +46,11 @@ class Smtp(Handler):
                 return
             cmd = line.decode("latin-1")
             verb = cmd.split(" ")[0].upper()
-            if verb == "HELO":
+            if verb in ("HELO", "EHLO"):
                 self.send("250 hello")
-            elif verb == "EHLO":
-                self.send("250-hello")
-                self.send("250 AUTH LOGIN")
-            elif cmd.upper().startswith("AUTH LOGIN"):
-                if len(cmd.split(" ")) < 3:
-                    self.send("334 VXNlcm5hbWU6")
-                name = base64.b64decode(cmd.split(" ")[2] if len(cmd.split(" ")) > 2 else self.read() or b"").decode("utf-8", "replace")
+            elif cmd.upper() == "AUTH LOGIN":
+                self.send("334 VXNlcm5hbWU6")
+                name = base64.b64decode(self.read() or b"").decode("utf-8", "replace")
                 self.send("334 UGFzc3dvcmQ6")
                 word = base64.b64decode(self.read() or b"").decode("utf-8", "replace")
                 if name in ACCOUNTS and ACCOUNTS[name][0] == word:
