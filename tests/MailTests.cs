@@ -32,6 +32,11 @@ namespace Tests
 		{
 			return File.ReadAllLines(work+"\\MailInfo\\Configue\\"+name);
 		}
+		// a message written by another mail program, put last in the mailbox
+		void Deliver(params string[] lines)
+		{
+			File.WriteAllText(server.Folder+"/"+MailServer.Address+"/z.eml",string.Join("\r\n",lines)+"\r\n");
+		}
 
 		[Fact]
 		public void PackagesSentAreReceivedWithTheirBytes()
@@ -55,6 +60,15 @@ namespace Tests
 				Assert.Equal("0",f[6]);
 				Assert.Equal(File.ReadAllBytes(pack+"/"+Path.GetFileName(f[4].Replace('\\','/'))),File.ReadAllBytes(f[4]));
 			}
+
+			// base64 broken into lines of 76, as most mail programs write it
+			byte[] big=new byte[300];
+			new Random(1).NextBytes(big);
+			Deliver("Subject: 数据包|from|unit|Q02","","--unique-boundary-1",
+				"Content-Disposition: attachment; filename=\"p2.Titans\"","",
+				Convert.ToBase64String(big,Base64FormattingOptions.InsertLineBreaks),"--unique-boundary-1--");
+			Assert.True(Receive(MailServer.Password,""));
+			Assert.Equal(big,File.ReadAllBytes(Records("DataPackage.txt")[2].Split('|')[4]));
 		}
 
 		[Fact]
@@ -65,9 +79,11 @@ namespace Tests
 			Assert.True(Receive(MailServer.Password,"Q01"));
 			Assert.Equal(new[]{"反馈信息|from|unit|Q01|数据包已接收|0"},Records("FeedBack.txt"));
 			Assert.Equal(1,server.Count(1));
-			// packages are not taken when an ID is given
+			// packages are not taken when an ID is given, nor a mail without a subject
+			Deliver("From: unit@example.org","","--unique-boundary-2","","","","其他邮件");
 			Assert.True(Receive(MailServer.Password,"Q02"));
-			Assert.Equal(0,server.Count(0));
+			Assert.Equal(2,Records("FeedBack.txt").Length);
+			Assert.Equal(1,server.Count(1));
 		}
 
 		[Fact]
@@ -152,19 +168,24 @@ namespace Tests
 			Directory.CreateDirectory(work+"/Configue");
 			File.WriteAllLines(work+"/Configue/FeedBack.txt",new[]{
 				"反馈信息|from|a|Q1|收到|0",
-				"反馈信息|from|a|Q2|别的|0",
-				"反馈信息|from|a|Q1|格式错误信息|0"});
+				"反馈信息|from|a|Q2|收到|0",
+				"反馈信息|from|a|Q1|格式错误信息|0",
+				"反馈信息|from|a|Q1|已读|1"});
 			mail.ManageMail(work,"Q1");
 			RealMail.frmManage frm=OpenManage();
 			ListView list=Ui.Get<ListView>(frm,"lisvInform");
-			Assert.Equal(new[]{"收到","格式错误信息"},list.Items.Cast<ListViewItem>().Select(i=>i.Text));
+			Assert.Equal(new[]{"收到","格式错误信息","已读"},list.Items.Cast<ListViewItem>().Select(i=>i.Text));
+			// a row already read is shown checked, and opening reads nothing
+			Assert.True(list.Items[2].Checked);
+			Assert.Equal("",Ui.Get<TextBox>(frm,"txbInform").Text);
 
 			list.Items[0].Checked=true;
 			Assert.Equal("收到",Ui.Get<TextBox>(frm,"txbInform").Text);
-			Assert.Equal("反馈信息|from|a|Q1|收到|1",File.ReadAllLines(work+"/Configue/FeedBack.txt")[0]);
+			Assert.Equal(new[]{"1","0","0","1"},File.ReadAllLines(work+"/Configue/FeedBack.txt").Select(l=>l.Split('|')[5]));
 
+			// the same text under another ID stays
 			Ui.Click(frm,"menuItem4_Click");
-			Assert.Equal(new[]{"反馈信息|from|a|Q2|别的|0","反馈信息|from|a|Q1|格式错误信息|0"},File.ReadAllLines(work+"/Configue/FeedBack.txt"));
+			Assert.Equal(new[]{"反馈信息|from|a|Q2|收到|0","反馈信息|from|a|Q1|格式错误信息|0"},File.ReadAllLines(work+"/Configue/FeedBack.txt"));
 			Assert.Equal(new[]{"格式错误信息"},list.Items.Cast<ListViewItem>().Select(i=>i.Text));
 		}
 	}

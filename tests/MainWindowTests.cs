@@ -167,6 +167,8 @@ namespace Tests
 		{
 			Start();
 			Sources("a.txt","b.txt");
+			Ui.Click(main,"menuItem1_Click");
+			Assert.Equal("",C<string>("MainFilename"));
 			AddToPackage("a.txt");
 			AddToPackage("b.txt");
 			SelectInPackage("b.txt");
@@ -198,6 +200,17 @@ namespace Tests
 			Assert.Equal(1,C<TabControl>("tabControl2").SelectedIndex);
 			Assert.EndsWith("report.v2.txt",C<string>("MainFilename"));
 			Assert.Contains("内容 report.v2.txt",C<PictureBox>("PicRight").Controls[0].Text);
+
+			// a file without an extension, then the capture tab with it as main file
+			Sources("说明");
+			AddToPackage("说明");
+			SelectInPackage("说明");
+			Ui.Click(main,"FileNameList_DoubleClick");
+			Assert.Equal("",Text("SJGS"));
+			C<TabControl>("tabControl2").SelectedIndex=0;
+			Ui.Click(main,"menuItem1_Click");
+			C<TabControl>("tabControl2").SelectedIndex=1;
+			Assert.Equal("说明",Text("PackageName"));
 		}
 
 		[Fact]
@@ -276,6 +289,23 @@ namespace Tests
 			Assert.Equal("Q001",Text("QZH"));
 			Assert.Equal(new[]{"FlagFile.ini","a.txt","report.txt"},Texts(C<ListView>("listView1")).OrderBy(n=>n,StringComparer.Ordinal));
 			Assert.Equal(1,dialogs.Messages.Count);
+
+			// the viewed package's files make a new package, with report.txt as its main file
+			foreach(string f in Directory.GetFiles(Dir+"/FileDocument"))
+				File.Delete(f);
+			AddToPackage("report.txt");
+			AddToPackage("a.txt");
+			SelectInPackage("report.txt");
+			Ui.Click(main,"menuItem1_Click");
+			FillRequired();
+			C<TextBox>("PackageName").Text="副本";
+			Toolbar("Create");
+			Assert.Equal("数据包创建成功！",dialogs.Messages.Last());
+			Check("副本");
+			Assert.Equal(new[]{"a.txt","report.txt"},Texts(C<ListView>("FileNameList")).OrderBy(n=>n));
+			string flags=File.ReadAllText(Dir+"/TempFile/FlagFile.ini");
+			Assert.Contains("[a.txt]",flags);
+			Assert.Contains("[report.txt]",flags);
 		}
 
 		[Fact]

@@ -131,6 +131,7 @@ namespace Tests
 			Start();
 			Assert.Equal("2005-12-3",Ui.Call(main,"ChangeData","二○○五年十二月三日"));
 			Assert.Equal("2005-01-09",Ui.Call(main,"ChangeData","2005年O1月零九日"));
+			Assert.Equal("2005-10-20",Ui.Call(main,"ChangeData","二○○五年十月二十日"));
 		}
 
 		[Fact]

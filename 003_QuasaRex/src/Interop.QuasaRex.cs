@@ -111,13 +111,18 @@ namespace QuasaRex
         }
         
         /// <summary>
-        /// Remove accessor. It does nothing if no sink holds an equal delegate.
+        /// Remove accessor. It does nothing if no sink holds an equal delegate, or if no sink is
+        /// advised at all.
         /// </summary>
         public void remove_OnDriveLeave(QuasaRex.__UserKey_OnDriveLeaveEventHandler tmp__UserKey_OnDriveLeaveDelegate)
         {
             System.Threading.Monitor.Enter(this);
             try
             {
+                if ((this.m_aEventSinkHelpers == null))
+                {
+                    return;
+                }
                 int sinkCount;
                 sinkCount = m_aEventSinkHelpers.Count;
                 int index = 0;
@@ -168,11 +173,28 @@ namespace QuasaRex
         }
 
         /// <summary>
-        /// Dispose only suppresses finalization. Sinks stay advised until each handler is removed
-        /// through remove_OnDriveLeave.
+        /// Dispose unadvises every sink still advised and releases the connection point.
         /// </summary>
         public void Dispose()
         {
+            System.Threading.Monitor.Enter(this);
+            try
+            {
+                if ((this.m_ConnectionPoint != null))
+                {
+                    foreach (QuasaRex.__UserKey_SinkHelper tmp__UserKey_SinkHelper in this.m_aEventSinkHelpers)
+                    {
+                        this.m_ConnectionPoint.Unadvise(tmp__UserKey_SinkHelper.m_dwCookie);
+                    }
+                    System.Runtime.InteropServices.Marshal.ReleaseComObject(this.m_ConnectionPoint);
+                    this.m_ConnectionPoint = null;
+                    this.m_aEventSinkHelpers = null;
+                }
+            }
+            finally
+            {
+                System.Threading.Monitor.Exit(this);
+            }
             System.GC.SuppressFinalize(this);
         }        
     }

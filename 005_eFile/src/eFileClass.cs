@@ -653,6 +653,8 @@ namespace eFile
                     }
                 }
             }
+            else
+                return false;
             XmlTextWriter xtw = new XmlTextWriter(filename, null);	// 打开XML文件
             if (xtw == null)
                 return false;

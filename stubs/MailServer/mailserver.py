@@ -117,7 +117,7 @@ class Pop3(Handler):
                     elif verb == "PASS" and user in ACCOUNTS and ACCOUNTS[user][0] == " ".join(args):
                         box = mailbox(ACCOUNTS[user][1])
                         files = [os.path.join(box, f) for f in sorted(os.listdir(box))]
-                        self.send("+OK %d message(s) [%d byte(s)]" % (len(files), sum(map(os.path.getsize, files))))
+                        self.send("+OK logged in")
                     elif verb == "QUIT":
                         self.send("+OK bye")
                         return
@@ -162,7 +162,7 @@ class Pop3(Handler):
                 else:
                     self.send("-ERR unknown command")
         except OSError:
-            pass    # the client closed; what QUIT deleted is already gone    # the client closed; what QUIT deleted is already gone
+            pass    # the client closed; what QUIT deleted is already gone
 
 
 class Server(socketserver.ThreadingTCPServer):

@@ -1828,11 +1828,12 @@ namespace SendData
 						for(int i=0;i<this.FileNameList.Items.Count;i++)
 						{
 							// Every listed file except the main file is recorded in the flag INI
-							// and appended to the linked-file list. The comparison uses FilePath
-							// plus the item text, the same form in which MainFilename is built.
-							if((this.FilePath.Text.ToString()+"\\"+this.FileNameList.Items[i].Text.Trim())!=MainFilename.Trim())
+							// and appended to the linked-file list. The comparison uses the item's
+							// Tag (its folder) plus its text, the same form in which MainFilename
+							// is built.
+							if((this.FileNameList.Items[i].Tag.ToString()+"\\"+this.FileNameList.Items[i].Text.Trim())!=MainFilename.Trim())
 							{
-								System.IO.FileInfo files=new System.IO.FileInfo(this.FilePath.Text.ToString().Trim()+"\\"+this.FileNameList.Items[i].Text.Trim());
+								System.IO.FileInfo files=new System.IO.FileInfo(this.FileNameList.Items[i].Tag.ToString().Trim()+"\\"+this.FileNameList.Items[i].Text.Trim());
 								//写标识文件
 								if(files.Exists)
 								{
@@ -1850,8 +1851,10 @@ namespace SendData
 						}
 						openIni=null;
 					}
-					catch
+					catch(System.Exception ex)
 					{
+						MessageBox.Show(ex.Message.ToString(),"提示",MessageBoxButtons.OK,MessageBoxIcon.Information);
+						return;
 					}
 					// Drops the trailing ';'. An empty list stays empty, so a package with only a
 					// main file has no linked files.
@@ -2161,7 +2164,7 @@ namespace SendData
 		/// </summary>
 		private string vUp_OnAfterClose(string cVersion)
 		{
-			System.Diagnostics.Process.Start(Application.StartupPath+"\\Update.exe",Application.StartupPath+"\\Update\\Update.zip "+cVersion);
+			System.Diagnostics.Process.Start(Application.StartupPath+"\\Update.exe","\""+Application.StartupPath+"\\Update\\Update.zip\" "+cVersion);
 			if(this.vWord!=null)
 			{
 				this.vWord.Disponse();
@@ -2523,7 +2526,7 @@ namespace SendData
 			if (FileNameList.SelectedItems.Count>0)
 			{
 				System.IO.FileInfo vFileNameExtend=new System.IO.FileInfo(FileNameList.SelectedItems[0].Text);
-				SJGS.Text=vFileNameExtend.Extension.ToString().Substring(1,vFileNameExtend.Extension.ToString().Length-1);
+				SJGS.Text=vFileNameExtend.Extension.ToString().TrimStart('.');
 			}
 			//将别的数据包设置成黑色
 			for(int j=0;j<FileNameList.Items.Count;j++)
@@ -2544,6 +2547,8 @@ namespace SendData
 						MainFilename=oFile.FullName.ToString();
 						MainFileChange=true;
 					}
+					if(this.vWord!=null)
+						this.vWord.Disponse();
 					// DOC and TXT open full-window on the capture tab. The size is passed
 					// multiplied by 15, which converts pixels to twips at 96 dpi; for example, 800
 					// px becomes 12000.
@@ -2646,7 +2651,7 @@ namespace SendData
 			if (FileNameList.SelectedItems.Count>0)
 			{
 				System.IO.FileInfo vFileNameExtend=new System.IO.FileInfo(FileNameList.SelectedItems[0].Text);
-				SJGS.Text=vFileNameExtend.Extension.ToString().Substring(1,vFileNameExtend.Extension.ToString().Length-1);
+				SJGS.Text=vFileNameExtend.Extension.ToString().TrimStart('.');
 			}
 			LibWrap oInitIni=new LibWrap();
 			System.Text.StringBuilder oValuePath=new System.Text.StringBuilder(1024);
@@ -2657,7 +2662,9 @@ namespace SendData
 				m_Date=MainFilename.Split(delim);
 				m_Size=m_Date.GetUpperBound(0);
 				int ix=m_Date[m_Size].IndexOf(".");
-				string va=m_Date[m_Size].Substring(0,ix);
+				string va=m_Date[m_Size];
+				if(ix>0)
+					va=m_Date[m_Size].Substring(0,ix);
 				PackageName.Text=va;
 				m_iniFlag=m_Date[m_Size]+"OutInfo.ini";
 				try
@@ -2786,6 +2793,7 @@ namespace SendData
 			{
 				//发送数据包
 				MessageBox.Show(ex.Message.ToString(),"错误",MessageBoxButtons.OK,MessageBoxIcon.Information);
+				vEmail.Dispose();
 			}
 		}
 		//刷新数据包
@@ -2838,7 +2846,7 @@ namespace SendData
 			for(int i=0;i<this.FileNameList.SelectedItems.Count;i++)
 			{
 				a[i]=this.FileNameList.SelectedItems[i].Index;
-				if(this.FilePath.Text.ToString()+"\\"+this.FileNameList.SelectedItems[i].Text.Trim()==MainFilename.Trim())
+				if(this.FileNameList.SelectedItems[i].Tag.ToString()+"\\"+this.FileNameList.SelectedItems[i].Text.Trim()==MainFilename.Trim())
 				{
 					MainFilename="";
 				}
@@ -2851,15 +2859,17 @@ namespace SendData
 		}
 
 		/// <summary>
-		/// Only FilePath plus the item name is used here, so the main file must come from the
-		/// current folder.
+		/// The main file is the item's Tag (its folder) plus its name, so it may come from any
+		/// folder the file was added from. With nothing selected it does nothing.
 		/// </summary>
 		private void menuItem1_Click(object sender, System.EventArgs e)
 		{
 			//将文件设置为主文件
-			if(!MainFilename.Equals(FilePath.Text.ToString()+"\\"+this.FileNameList.SelectedItems[0].Text))
+			if(this.FileNameList.SelectedItems.Count==0)
+				return;
+			if(!MainFilename.Equals(this.FileNameList.SelectedItems[0].Tag.ToString()+"\\"+this.FileNameList.SelectedItems[0].Text))
 			{
-				MainFilename=FilePath.Text.ToString()+"\\"+this.FileNameList.SelectedItems[0].Text;
+				MainFilename=this.FileNameList.SelectedItems[0].Tag.ToString()+"\\"+this.FileNameList.SelectedItems[0].Text;
 				MainFileChange=true;
 				this.FileNameList.SelectedItems[0].ForeColor=System.Drawing.Color.Red;
 				//将别的数据包设置成黑色
@@ -3136,9 +3146,9 @@ namespace SendData
 
 		/// <summary>
 		/// Converts a Chinese date to digits. Plain and formal numerals and "○", "O" and "零" map to
-		/// digits; "年" and "月" become '-' and "日" is dropped. "十" becomes 1 only right after "年" or
-		/// "月", otherwise it is dropped. Any other character is kept as is. For example,
-		/// "二○○五年十二月三日" becomes "2005-12-3".
+		/// digits; "年" and "月" become '-' and "日" is dropped. "十" gives its tens digit 1 right after
+		/// "年" or "月", and its units digit 0 right before "月", "日" or the end. Any other character
+		/// is kept as is. For example, "二○○五年十月二十日" becomes "2005-10-20".
 		/// </summary>
 		private string ChangeData(string OldDate)
 		{
@@ -3223,6 +3233,10 @@ namespace SendData
                             {
                                 t = "1";
                             }
+                        }
+                        if (i + 1 == j || OldDate.Substring(i + 1, 1) == "月" || OldDate.Substring(i + 1, 1) == "日")
+                        {
+                            t = t + "0";
                         }
                         break;
                     case "年":
@@ -3487,9 +3501,12 @@ namespace SendData
 			System.IO.FileInfo oRealFile=new System.IO.FileInfo(sPath[1]);
 			if(oRealFile.Exists)
 			{
-				// Removes "<name>.XML". Windows names are case-insensitive, so this matches the
-				// record file written with the same name.
-				System.IO.FileInfo oFff=new System.IO.FileInfo(vFolder+"\\"+vFileName.Replace("Titans","XML"));
+				// Removes "<name>.XML", the name capped at 45 characters as CreateDataPackage writes
+				// it. Windows names are case-insensitive, so this matches the record file.
+				string vXmlName=vFileName.Substring(0,vFileName.Length-".Titans".Length);
+				if(vXmlName.Length>45)
+					vXmlName=vXmlName.Substring(0,45);
+				System.IO.FileInfo oFff=new System.IO.FileInfo(vFolder+"\\"+vXmlName+".XML");
 				if(oFff.Exists)
 				{
 					oFff.Delete();

@@ -185,6 +185,7 @@ namespace RealMail
 				tpServer = new TcpClient ( host, port );
 				nsStream = tpServer.GetStream ();
 				rdStream = new StreamReader ( tpServer.GetStream (), System.Text.Encoding.Default, true );
+				sRec = rdStream.ReadLine();
 				String sUser = "USER " + username + CRLF;
 				byData = System.Text.Encoding.ASCII.GetBytes( sUser.ToCharArray() );
 				nsStream.Write ( byData, 0 ,byData.Length );
@@ -204,7 +205,7 @@ namespace RealMail
 				if(splits.Length == 1)
 				{
 					numofmails = int.Parse(split[1]);
-					totalsize = int.Parse(split[3].Remove(0,1));
+					totalsize = split.Length > 3 ? int.Parse(split[3].Remove(0,1)) : int.Parse(split[2]);
 				}
 				else
 					numofmails = int.Parse(split[3]);
@@ -213,6 +214,8 @@ namespace RealMail
 			}
 			catch(Exception)
 			{
+				if ( tpServer != null )
+					tpServer.Close();
 				return false;
 			}
 		}
@@ -239,6 +242,10 @@ namespace RealMail
 			int j = 0;
 			int i = 5;
 			attnumber = 0;
+			body = "";
+			date = "";
+			subject = "";
+			content = "";
 			if(sRec[0] != '-')
 			{
 				while (sRec != ".")
@@ -246,9 +253,13 @@ namespace RealMail
 					body = body + sRec + CRLF;
 					if ( bAttach == true && sRec != "")
 					{
-						AttachList[j].Bytes = sRec;
-						bAttach = false;
-						j = j + 1;
+						if ( sRec.StartsWith("--") )
+						{
+							bAttach = false;
+							j = j + 1;
+						}
+						else
+							AttachList[j].Bytes = AttachList[j].Bytes + sRec;
 					}
 					String[] splits = sRec.Split(new Char[] { ':','"' });
 					switch ( splits[0] )
@@ -268,7 +279,10 @@ namespace RealMail
 							// 可能为附件内容
 							if ( splits.GetUpperBound(0) > 1 )
 							{
+								if ( j == AttachList.Length )
+									Array.Resize( ref AttachList, j * 2 );
 								AttachList[j].FileName = splits[2];
+								AttachList[j].Bytes = "";
 								bAttach = true;
 								attnumber = attnumber + 1;
 							}
@@ -310,8 +324,8 @@ namespace RealMail
 					;
 				else
 					Directory.CreateDirectory( strDir );
-				FileStream fs = File.Create(strDir + "\\" + strAttName);
 				byte[] bytes = Convert.FromBase64String( strAttContent ) ;
+				FileStream fs = File.Create(strDir + "\\" + strAttName);
 				fs.Write(bytes, 0, bytes.Length);
 				fs.Close();
 		}

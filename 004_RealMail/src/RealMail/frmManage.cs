@@ -301,7 +301,9 @@ namespace RealMail
 		{
 			string strConfigue=strDataPath+"\\Configue";
 			strAttPath=strDataPath;
-			strOrder=strID;
+			// The ID is set once the list is loaded, so that rows checked while loading are not
+			// taken as read by lisvInform_ItemCheck.
+			strOrder="";
 			string strSender="";
 			string strSize="";
 			string strName="";
@@ -418,9 +420,8 @@ namespace RealMail
 									itemList.SubItems.Add(strSender);
 									itemList.SubItems.Add(strSize);
 									itemList.SubItems.Add(strContent[3]);
-									// A result greater than zero means the marker is highlighted
-									// only when it does not start the text.
-									if(strName.IndexOf("错误信息",0)>0)
+									// Text holding the error marker anywhere is highlighted.
+									if(strName.IndexOf("错误信息",0)>=0)
 										itemList.ForeColor=System.Drawing.Color.Red;
 									switch(strState) 
 									{
@@ -439,6 +440,7 @@ namespace RealMail
 					}
 				}
 			}
+			strOrder=strID;
 		}
 
 		//取数据包目录路径[iOrder=0]
@@ -568,9 +570,9 @@ namespace RealMail
 					string[] strData=strTemp.Split(new char[]{'|'});
 					if(strData.Length==6)
 					{
-						// Every line with the same sender and content is marked as read, not just
-						// one.
-						if(strSender==strData[2] && strContent==strData[4])
+						// Every line with the same sender, ID and content is marked as read, not
+						// just one.
+						if(strSender==strData[2] && strOrder==strData[3] && strContent==strData[4].Trim())
 						{
 							for(int i=0;i<strData.Length-1;i++)
 								backup+=strData[i]+"|";
@@ -746,9 +748,11 @@ namespace RealMail
 								string[] strContent=strTemp.Split(new char[]{'|'});
 								if(strContent.Length==6)
 								{
-									// Records are matched on content alone, so feedback with the
-									// same text from any sender is removed.
-									if(strInformPath.ToString().Trim()!=strContent[4].ToString().Trim())
+									// Records are matched on content, sender and ID, so the same
+									// text from another sender or under another ID stays.
+									if(strInformPath.ToString().Trim()!=strContent[4].ToString().Trim()
+										|| this.lisvInform.CheckedItems[i].SubItems[1].Text!=strContent[2]
+										|| this.lisvInform.CheckedItems[i].SubItems[3].Text!=strContent[3])
 									{
 										strBackup=strTemp;
 										writer.WriteLine(strBackup);
