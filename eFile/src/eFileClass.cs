@@ -489,7 +489,7 @@ namespace eFile
 				const int FileSize=1024;	 // 1024Bytes 块
 				int ReadSize=0;
 				long FileRemaining=0;
-				int last=0,icount=0;
+				int icount=0;
 				FileRemaining=wj.Length;
 				byte[] contents=new byte[FileSize];
 				byte[] retvalue=new byte[FileRemaining];

@@ -132,14 +132,10 @@ namespace AutoMail
 										objMail.SaveAttatch(strAttPath,strSplit[strSplit.Length-1],objMail.AttachList[k].FileName,
 											objMail.AttachList[k].Bytes,objMail.Date);
 
-										string DIR = ".";
-										char[] parser=null;
 										string[] strSplitTemp=null;
-										parser = DIR.ToCharArray();
-										strSplitTemp = objMail.AttachList[k].FileName.Split(parser);
-										RealMail.MailReceiver objMailTemp=objMail;
+										strSplitTemp = objMail.AttachList[k].FileName.Split('.');
 										//记录解压后数据包信息
-										objMailTemp.WriteToTxt(strInformPath,"DataPackage.txt",
+										objMail.WriteToTxt(strInformPath,"DataPackage.txt",
 											strAttPath+"\\"+strSplit[strSplit.Length-1]+"\\"+strSplitTemp[0]
 											+objMail.Date+"\\"+objMail.AttachList[k].FileName,objMail.Subject.Trim());
 									}

@@ -40,7 +40,7 @@ namespace RealMail
 		private System.Windows.Forms.MenuItem menuItem4;
 		private System.Windows.Forms.ColumnHeader columnHeader1;
 		private string strAttPath="";
-		private string strOrder="";
+		private string strID="";
 
 		public frmManage()
 		{
@@ -303,7 +303,7 @@ namespace RealMail
 			strAttPath=strDataPath;
 			// The ID is set once the list is loaded, so that rows checked while loading are not
 			// taken as read by lisvInform_ItemCheck.
-			strOrder="";
+			this.strID="";
 			string strSender="";
 			string strSize="";
 			string strName="";
@@ -341,7 +341,6 @@ namespace RealMail
 							// and 6 is the state. Lines with any other field count are ignored.
 							if(info.Length==7)
 							{
-								string strOrder=info[0];
 								strSender=info[2];
 								strSize=info[5];
 								string strState=info[6];
@@ -404,7 +403,6 @@ namespace RealMail
 							// the content and 5 is the read flag.
 							if(strContent.Length==6)
 							{
-								string strOrder=strContent[0];
 								strSender=strContent[2];
 								// This is the character count of the content, not an encoded byte
 								// count.
@@ -440,7 +438,7 @@ namespace RealMail
 					}
 				}
 			}
-			strOrder=strID;
+			this.strID=strID;
 		}
 
 		//取数据包目录路径[iOrder=0]
@@ -539,7 +537,7 @@ namespace RealMail
 			{
 				// This applies only in feedback mode. Checking a row shows its content and marks
 				// it as read.
-				if(strOrder!="")
+				if(strID!="")
 				{
 					//提示
 					this.txbInform.Visible=true;
@@ -572,7 +570,7 @@ namespace RealMail
 					{
 						// Every line with the same sender, ID and content is marked as read, not
 						// just one.
-						if(strSender==strData[2] && strOrder==strData[3] && strContent==strData[4].Trim())
+						if(strSender==strData[2] && strID==strData[3] && strContent==strData[4].Trim())
 						{
 							for(int i=0;i<strData.Length-1;i++)
 								backup+=strData[i]+"|";
@@ -599,7 +597,6 @@ namespace RealMail
 			string strConfigue=strAttPath+"\\Configue";
 
 			string strSender="";
-			string strReceiver="";
 			string strName="";
 			string strSize="";
 			string strPath="";
@@ -624,7 +621,6 @@ namespace RealMail
 
 						if(info.Length==7)
 						{
-							string strOrder=info[0];
 							strSender=info[2];
 							strSize=info[5];
 							string strState=info[6];
@@ -677,9 +673,9 @@ namespace RealMail
 
 		private void menuItem4_Click(object sender, System.EventArgs e)
 		{
-			// An empty order means package mode. There, deletion removes the saved file and its
+			// An empty ID means package mode. There, deletion removes the saved file and its
 			// records. In feedback mode, only the records are removed.
-			if(strOrder.ToString().Trim().Length==0)
+			if(strID.ToString().Trim().Length==0)
 			{
 				for(int i=0;i<lisvInform.CheckedItems.Count;i++)
 				{
@@ -769,7 +765,7 @@ namespace RealMail
 
 				}
 				// The feedback list is rebuilt for the same ID.
-				InitListView(strAttPath,strOrder);
+				InitListView(strAttPath,strID);
 			}
 		}
 

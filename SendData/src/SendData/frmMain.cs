@@ -1765,8 +1765,8 @@ namespace SendData
 		private void CreateDataPackage()
 		{
 			string FileList="";
-			string siteingPath=Application.StartupPath+"\\TempFile\\FlagFile.ini";
-			System.IO.FileInfo vFlagFile=new System.IO.FileInfo(siteingPath);
+			string iniPath=Application.StartupPath+"\\TempFile\\FlagFile.ini";
+			System.IO.FileInfo vFlagFile=new System.IO.FileInfo(iniPath);
 			// The flag file is deleted first so entries from an earlier package cannot leak into
 			// this one, since INI writes only add or replace keys.
 			if(vFlagFile.Exists)
@@ -1820,9 +1820,9 @@ namespace SendData
 						if(file.Exists)
 						{
 							//为了防止标识文件中有某段中包含"["这样的字符，将把"["与"]"给过滤掉
-							openIni.WritePrivateProfileStringC((file.Name).Replace("[","").Replace("]",""),"Size",file.Length.ToString(),siteingPath);
-							openIni.WritePrivateProfileStringC((file.Name).Replace("[","").Replace("]",""),"Ext",file.Extension.ToString(),siteingPath);
-							openIni.WritePrivateProfileStringC((file.Name).Replace("[","").Replace("]",""),"Time",file.LastWriteTime.ToString(),siteingPath);
+							openIni.WritePrivateProfileStringC((file.Name).Replace("[","").Replace("]",""),"Size",file.Length.ToString(),iniPath);
+							openIni.WritePrivateProfileStringC((file.Name).Replace("[","").Replace("]",""),"Ext",file.Extension.ToString(),iniPath);
+							openIni.WritePrivateProfileStringC((file.Name).Replace("[","").Replace("]",""),"Time",file.LastWriteTime.ToString(),iniPath);
 						}
 						file=null;
 						for(int i=0;i<this.FileNameList.Items.Count;i++)
@@ -1838,9 +1838,9 @@ namespace SendData
 								if(files.Exists)
 								{
 									//为了防止标识文件中有某段中包含"["这样的字符，将把"["与"]"给过滤掉
-									openIni.WritePrivateProfileStringC((files.Name).Replace("[","").Replace("]",""),"Size",files.Length.ToString(),siteingPath);
-									openIni.WritePrivateProfileStringC((files.Name).Replace("[","").Replace("]",""),"Ext",files.Extension.ToString(),siteingPath);
-									openIni.WritePrivateProfileStringC((files.Name).Replace("[","").Replace("]",""),"Time",files.LastWriteTime.ToString(),siteingPath);
+									openIni.WritePrivateProfileStringC((files.Name).Replace("[","").Replace("]",""),"Size",files.Length.ToString(),iniPath);
+									openIni.WritePrivateProfileStringC((files.Name).Replace("[","").Replace("]",""),"Ext",files.Extension.ToString(),iniPath);
+									openIni.WritePrivateProfileStringC((files.Name).Replace("[","").Replace("]",""),"Time",files.LastWriteTime.ToString(),iniPath);
 								}
 								files=null;
 								// Each entry is the item's Tag (its folder) plus its name,
@@ -1962,7 +1962,7 @@ namespace SendData
 							break;
 					}
 
-					vEle.SetBiaoShiWJ(siteingPath);
+					vEle.SetBiaoShiWJ(iniPath);
 					System.IO.DirectoryInfo vPackageDirInfo=new System.IO.DirectoryInfo(this.vPath);
 					//创建目录
 					try
@@ -2124,7 +2124,7 @@ namespace SendData
 		/// </summary>
 		private void SendDataToDisk(string despath)
 		{
-			string siteingPath=Application.StartupPath+"\\DataPack.ini";
+			string iniPath=Application.StartupPath+"\\DataPack.ini";
 			for(int i=0;i<this.ListPackage.Items.Count;i++)
 			{
 				if(this.ListPackage.Items[i].Checked)
@@ -2141,7 +2141,7 @@ namespace SendData
 					LibWrap oInitIni=new LibWrap();
 					// The DataPack section maps package name to "已发送". Any non-empty value is read
 					// back as sent.
-					oInitIni.WritePrivateProfileStringC("DataPack",this.ListPackage.Items[i].Text.ToString().Trim(),"已发送",siteingPath);
+					oInitIni.WritePrivateProfileStringC("DataPack",this.ListPackage.Items[i].Text.ToString().Trim(),"已发送",iniPath);
 					this.ListPackage.Items[i].ForeColor=System.Drawing.Color.Red;
 					oInitIni=null;
 				}
@@ -2193,7 +2193,6 @@ namespace SendData
 						string oxsdPath = string.Concat(Application.StartupPath, "\\eFileSchema.xsd");
 
 						System.IO.DirectoryInfo oTempDirInfo = new System.IO.DirectoryInfo(path1);
-						System.IO.DirectoryInfo[] dirinfo = oTempDirInfo.GetDirectories();
 						System.IO.FileInfo[] fileinfo = oTempDirInfo.GetFiles("*.*");
 						try
 						{
@@ -2326,7 +2325,6 @@ namespace SendData
 				}
 				//开始分解数据包
 				string oPackFile=Application.StartupPath+"\\TempFile\\";
-				string oxsdPath=Application.StartupPath+"\\eFileSchema.xsd";
 
 				System.IO.DirectoryInfo oTempDirInfo=new System.IO.DirectoryInfo(oPackFile);
 				System.IO.FileInfo[] fileinfo=oTempDirInfo.GetFiles("*.*");
@@ -2461,7 +2459,7 @@ namespace SendData
 		private void InitPackFile(string vPath)
 		{
 			//这个方法读取数据包的标识文件列表
-			string siteingPath=Application.StartupPath+"\\DataPack.ini";
+			string iniPath=Application.StartupPath+"\\DataPack.ini";
 			FileNameList.Items.Clear();
 			System.IO.DirectoryInfo oDirInfo=new System.IO.DirectoryInfo(vPath);
 			System.IO.FileInfo[] fileinfo=oDirInfo.GetFiles("*.*");
@@ -2472,11 +2470,10 @@ namespace SendData
 					System.Windows.Forms.ListViewItem oItem=new System.Windows.Forms.ListViewItem();
 					oItem.Text=f.Name;
 					//获得是否已经发送数据包
-					System.Text.StringBuilder oPackSend=new System.Text.StringBuilder(1024);
 					System.Text.StringBuilder oPackSendValue=new System.Text.StringBuilder(1024);
 					int iSendSize=0;
 					LibWrap oInitIni=new LibWrap();
-					iSendSize=oInitIni.GetPrivateProfileStringC("DataPack",f.Name,"",oPackSendValue,1024,siteingPath);
+					iSendSize=oInitIni.GetPrivateProfileStringC("DataPack",f.Name,"",oPackSendValue,1024,iniPath);
 					if(iSendSize>0)
 					{
 						oItem.SubItems.Add("已发送");
@@ -2622,12 +2619,9 @@ namespace SendData
 		private void tabControl2_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
 			string sPath="";
-			string c="\\";
-			char[] delim=null;
-			string[] m_Date=null;
-			int m_Size=0;
+			string[] m_PathNames=null;
+			int m_Last=0;
 			string m_iniFlag="";
-			delim=c.ToCharArray();
 			if(this.tabControl2.SelectedIndex==0)
 			{
 				this.panel2.Visible=true;
@@ -2659,14 +2653,14 @@ namespace SendData
 			int iSize=0;
 			if(MainFilename.Length>0&&MainFileChange)
 			{
-				m_Date=MainFilename.Split(delim);
-				m_Size=m_Date.GetUpperBound(0);
-				int ix=m_Date[m_Size].IndexOf(".");
-				string va=m_Date[m_Size];
+				m_PathNames=MainFilename.Split('\\');
+				m_Last=m_PathNames.GetUpperBound(0);
+				int ix=m_PathNames[m_Last].IndexOf(".");
+				string va=m_PathNames[m_Last];
 				if(ix>0)
-					va=m_Date[m_Size].Substring(0,ix);
+					va=m_PathNames[m_Last].Substring(0,ix);
 				PackageName.Text=va;
-				m_iniFlag=m_Date[m_Size]+"OutInfo.ini";
+				m_iniFlag=m_PathNames[m_Last]+"OutInfo.ini";
 				try
 				{	
 					iSize=oInitIni.GetSystemDirectoryC(oValuePath,1024);
@@ -2679,7 +2673,7 @@ namespace SendData
 					System.IO.FileInfo oTempFile=new System.IO.FileInfo(m_iniFlag);
 					if(!oTempFile.Exists)
 					{
-						m_iniFlag=sPath+"\\TitansSJJS\\"+m_Date[m_Size]+"OutInfo.ini";
+						m_iniFlag=sPath+"\\TitansSJJS\\"+m_PathNames[m_Last]+"OutInfo.ini";
 					}
 				}
 				catch(System.Exception ex)
@@ -2752,7 +2746,7 @@ namespace SendData
 		private void SendDataPackage()
 		{
 			AutoMail.MailControl vEmail=new AutoMail.MailControl();
-			string siteingPath=Application.StartupPath+"\\DataPack.ini";
+			string iniPath=Application.StartupPath+"\\DataPack.ini";
 			try
 			{
 				int ff=1;
@@ -2772,7 +2766,7 @@ namespace SendData
 						{
 							//记录为发送状态
 							LibWrap oInitIni=new LibWrap();
-							oInitIni.WritePrivateProfileStringC("DataPack",this.ListPackage.Items[i].Text.ToString().Trim(),"已发送",siteingPath);
+							oInitIni.WritePrivateProfileStringC("DataPack",this.ListPackage.Items[i].Text.ToString().Trim(),"已发送",iniPath);
 							this.ListPackage.Items[i].ForeColor=System.Drawing.Color.Red;
 							oInitIni=null;
 						}
@@ -2802,7 +2796,7 @@ namespace SendData
 			//开始加载报表
 			ListPackage.Items.Clear();
 			System.IO.DirectoryInfo oDirInfo=new System.IO.DirectoryInfo(vPath);
-			string siteingPath=Application.StartupPath+"\\DataPack.ini";
+			string iniPath=Application.StartupPath+"\\DataPack.ini";
 			if(oDirInfo.Exists)
 			{
 				System.IO.DirectoryInfo[] dirinfo=oDirInfo.GetDirectories();
@@ -2811,11 +2805,10 @@ namespace SendData
 					System.Windows.Forms.ListViewItem oItem=new System.Windows.Forms.ListViewItem();
 					oItem.Text=d.Name;
 					//获得是否已经发送数据包
-					System.Text.StringBuilder oPackSend=new System.Text.StringBuilder(1024);
 					System.Text.StringBuilder oPackSendValue=new System.Text.StringBuilder(1024);
 					int iSendSize=0;
 					LibWrap oInitIni=new LibWrap();
-					iSendSize=oInitIni.GetPrivateProfileStringC("DataPack",d.Name,"",oPackSendValue,1024,siteingPath);
+					iSendSize=oInitIni.GetPrivateProfileStringC("DataPack",d.Name,"",oPackSendValue,1024,iniPath);
 					if(iSendSize>0)
 					{
 						oItem.SubItems.Add("已发送");
@@ -2955,7 +2948,6 @@ namespace SendData
 
 					//开始分解数据包
 					string oPackFile=Application.StartupPath+"\\TempFile\\";
-					string oxsdPath=Application.StartupPath+"\\eFileSchema.xsd";
 
 					System.IO.DirectoryInfo oTempDirInfo=new System.IO.DirectoryInfo(oPackFile);
 					System.IO.FileInfo[] fileinfo=oTempDirInfo.GetFiles("*.*");
@@ -3283,10 +3275,7 @@ namespace SendData
 		{
 			this.Cursor=Cursors.WaitCursor;
 			SendRecord ds=new SendRecord();
-			string VSplit=";";
-			char[] vSplitChar=null;
 			string[] vSplitString=null;
-			vSplitChar=VSplit.ToCharArray();
 
 
 			//增加从数据包中读录入信息
@@ -3333,7 +3322,6 @@ namespace SendData
 
 					//开始分解数据包
 					string oPackFile=Application.StartupPath+"\\TempFile\\";
-					string oxsdPath=Application.StartupPath+"\\eFileSchema.xsd";
 
 					System.IO.DirectoryInfo oTempDirInfo=new System.IO.DirectoryInfo(oPackFile);
 					System.IO.FileInfo[] fileinfo=oTempDirInfo.GetFiles("*.*");
@@ -3362,14 +3350,11 @@ namespace SendData
 							// Linked files are ';'-separated, and only the text before each first
 							// '.' is kept. For example, "D:\a.doc;D:\b.txt" gives "  D:\a  D:\b".
 							// A read failure leaves the column empty.
-							vSplitString=vPackage.getLinkWJM().ToString().Split(vSplitChar);
+							vSplitString=vPackage.getLinkWJM().ToString().Split(';');
 							for(int r=0;r<vSplitString.GetUpperBound(0)+1;r++)
 							{
-								string nSplit=".";
-								char[] nSplitChar=null;
 								string[] nSplitString=null;
-								nSplitChar=nSplit.ToCharArray();
-								nSplitString=vSplitString[r].Split(nSplitChar);
+								nSplitString=vSplitString[r].Split('.');
 								obj[3]=obj[3].ToString()+"  "+nSplitString[0].ToString();
 							}
 						}
@@ -3506,10 +3491,10 @@ namespace SendData
 				string vXmlName=vFileName.Substring(0,vFileName.Length-".Titans".Length);
 				if(vXmlName.Length>45)
 					vXmlName=vXmlName.Substring(0,45);
-				System.IO.FileInfo oFff=new System.IO.FileInfo(vFolder+"\\"+vXmlName+".XML");
-				if(oFff.Exists)
+				System.IO.FileInfo oXmlFile=new System.IO.FileInfo(vFolder+"\\"+vXmlName+".XML");
+				if(oXmlFile.Exists)
 				{
-					oFff.Delete();
+					oXmlFile.Delete();
 				}
 				try
 				{
