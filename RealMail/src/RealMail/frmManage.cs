@@ -261,7 +261,7 @@ namespace RealMail
 			if(lisvInform.CheckedItems.Count>0)
 			{
 				for(int i=0;i<lisvInform.CheckedItems.Count;i++)
-					strPath+=lisvInform.CheckedItems[i].SubItems[4].Text.ToString()+"*";
+					strPath+=lisvInform.CheckedItems[i].SubItems[4].Text+"*";
 
 				// Drops the trailing separator. For example, checked paths "a" and "b" build
 				// "a*b*", which becomes "a*b".
@@ -351,7 +351,7 @@ namespace RealMail
 								strName=filePath[filePath.Length-1];
 								// State "1" marks a processed package, which is listed only by the
 								// history view.
-								if(strState.ToString().Trim()!="1")
+								if(strState.Trim()!="1")
 								{
 									itemList=lisvInform.Items.Add(strName);
 									itemList.ImageIndex=1;
@@ -624,7 +624,7 @@ namespace RealMail
 							strSender=info[2];
 							strSize=info[5];
 							string strState=info[6];
-							strPath=info[4].ToString();
+							strPath=info[4];
 
 							//取文件名
 							string[] filePath=info[4].Split(new char[]{'\\'});
@@ -675,14 +675,14 @@ namespace RealMail
 		{
 			// An empty ID means package mode. There, deletion removes the saved file and its
 			// records. In feedback mode, only the records are removed.
-			if(strID.ToString().Trim().Length==0)
+			if(strID.Trim().Length==0)
 			{
 				for(int i=0;i<lisvInform.CheckedItems.Count;i++)
 				{
 					//删除解压文件
 					if(this.lisvInform.CheckedItems[i].Checked==true)
 					{
-						string strInformPath=this.lisvInform.CheckedItems[i].SubItems[4].Text.ToString();
+						string strInformPath=this.lisvInform.CheckedItems[i].SubItems[4].Text;
 						FileInfo file=new FileInfo(strInformPath);
 						if(file.Exists)
 							file.Delete();
@@ -702,7 +702,7 @@ namespace RealMail
 								{
 									// All records whose path equals this one, after trimming, are
 									// dropped.
-									if(strInformPath.ToString().Trim()!=strContent[4].ToString().Trim())
+									if(strInformPath.Trim()!=strContent[4].Trim())
 									{
 										strBackup=strTemp;
 										writer.WriteLine(strBackup);
@@ -730,7 +730,7 @@ namespace RealMail
 					//删除反馈记录
 					if(this.lisvInform.CheckedItems[i].Checked==true)
 					{
-						string strInformPath=this.lisvInform.CheckedItems[i].SubItems[0].Text.ToString();
+						string strInformPath=this.lisvInform.CheckedItems[i].SubItems[0].Text;
 						string strConfigue=strAttPath+"\\Configue";
 						//更改记录文件
 						if(Directory.Exists(strConfigue) && File.Exists(strConfigue+"\\FeedBack.txt"))
@@ -746,7 +746,7 @@ namespace RealMail
 								{
 									// Records are matched on content, sender and ID, so the same
 									// text from another sender or under another ID stays.
-									if(strInformPath.ToString().Trim()!=strContent[4].ToString().Trim()
+									if(strInformPath.Trim()!=strContent[4].Trim()
 										|| this.lisvInform.CheckedItems[i].SubItems[1].Text!=strContent[2]
 										|| this.lisvInform.CheckedItems[i].SubItems[3].Text!=strContent[3])
 									{

@@ -1680,7 +1680,7 @@ namespace SendData
 			}
 			catch(Exception ex)
 			{
-				MessageBox.Show(ex.Message.ToString(),"错误",MessageBoxButtons.OK,MessageBoxIcon.Information);
+				MessageBox.Show(ex.Message,"错误",MessageBoxButtons.OK,MessageBoxIcon.Information);
 			}
 
 		}
@@ -1781,34 +1781,34 @@ namespace SendData
 				{
 					eFile.eFileClass vEle=new eFile.eFileClass();
 
-					vEle.BCRZ=BCRZ.Text.ToString();
-					vEle.BGQX=BGQX.Text.ToString();
-					vEle.CCWZ=CCWZ.Text.ToString();
+					vEle.BCRZ=BCRZ.Text;
+					vEle.BGQX=BGQX.Text;
+					vEle.CCWZ=CCWZ.Text;
 					vEle.CZSJ=CZSJ.Value;
-					vEle.CZSQJG=CZJG.Text.ToString();
-					vEle.CZXW=CZXW.Text.ToString();
-					vEle.CZZRZ=CZZRZ.Text.ToString();
-					vEle.FGFW=FGFW.Text.ToString();
-					vEle.FLH=FLH.Text.ToString();
-					vEle.GL=Gl.Text.ToString();
-					vEle.JMFS=JMFS.Text.ToString();
-					vEle.JSDW=JSDW.Text.ToString();
+					vEle.CZSQJG=CZJG.Text;
+					vEle.CZXW=CZXW.Text;
+					vEle.CZZRZ=CZZRZ.Text;
+					vEle.FGFW=FGFW.Text;
+					vEle.FLH=FLH.Text;
+					vEle.GL=Gl.Text;
+					vEle.JMFS=JMFS.Text;
+					vEle.JSDW=JSDW.Text;
 					vEle.JSSJ=JSSJ.Value;
-					vEle.JSZ=JSR.Text.ToString();
-					vEle.NRMS=NRMX.Text.ToString();
-					vEle.QZH=QZH.Text.ToString();
-					vEle.SJGS=SJGS.Text.ToString();
-					vEle.SYRZ=SYRZ.Text.ToString();
-					vEle.WJBT=WJBT.Text.ToString();
-					vEle.WJH=WJH.Text.ToString();
-					vEle.WJXCDW=XCDW.Text.ToString();
+					vEle.JSZ=JSR.Text;
+					vEle.NRMS=NRMX.Text;
+					vEle.QZH=QZH.Text;
+					vEle.SJGS=SJGS.Text;
+					vEle.SYRZ=SYRZ.Text;
+					vEle.WJBT=WJBT.Text;
+					vEle.WJH=WJH.Text;
+					vEle.WJXCDW=XCDW.Text;
 					vEle.WJXCSJ=XCSJ.Value;
-					vEle.WJZRZ=ZRZ.Text.ToString();
-					vEle.YYHJ=YYHJ.Text.ToString();
-					vEle.YHQX=YHQX.Text.ToString();
-					vEle.YZ=YZ.Text.ToString();
-					vEle.ZTC=ZTC.Text.ToString();
-					vEle.ZTGG=ZTGG.Text.ToString();
+					vEle.WJZRZ=ZRZ.Text;
+					vEle.YYHJ=YYHJ.Text;
+					vEle.YHQX=YHQX.Text;
+					vEle.YZ=YZ.Text;
+					vEle.ZTC=ZTC.Text;
+					vEle.ZTGG=ZTGG.Text;
 					vEle.SetWJName(MainFilename);
 					try
 					{
@@ -1821,7 +1821,7 @@ namespace SendData
 						{
 							//为了防止标识文件中有某段中包含"["这样的字符，将把"["与"]"给过滤掉
 							openIni.WritePrivateProfileStringC((file.Name).Replace("[","").Replace("]",""),"Size",file.Length.ToString(),iniPath);
-							openIni.WritePrivateProfileStringC((file.Name).Replace("[","").Replace("]",""),"Ext",file.Extension.ToString(),iniPath);
+							openIni.WritePrivateProfileStringC((file.Name).Replace("[","").Replace("]",""),"Ext",file.Extension,iniPath);
 							openIni.WritePrivateProfileStringC((file.Name).Replace("[","").Replace("]",""),"Time",file.LastWriteTime.ToString(),iniPath);
 						}
 						file=null;
@@ -1839,7 +1839,7 @@ namespace SendData
 								{
 									//为了防止标识文件中有某段中包含"["这样的字符，将把"["与"]"给过滤掉
 									openIni.WritePrivateProfileStringC((files.Name).Replace("[","").Replace("]",""),"Size",files.Length.ToString(),iniPath);
-									openIni.WritePrivateProfileStringC((files.Name).Replace("[","").Replace("]",""),"Ext",files.Extension.ToString(),iniPath);
+									openIni.WritePrivateProfileStringC((files.Name).Replace("[","").Replace("]",""),"Ext",files.Extension,iniPath);
 									openIni.WritePrivateProfileStringC((files.Name).Replace("[","").Replace("]",""),"Time",files.LastWriteTime.ToString(),iniPath);
 								}
 								files=null;
@@ -1853,7 +1853,7 @@ namespace SendData
 					}
 					catch(System.Exception ex)
 					{
-						MessageBox.Show(ex.Message.ToString(),"提示",MessageBoxButtons.OK,MessageBoxIcon.Information);
+						MessageBox.Show(ex.Message,"提示",MessageBoxButtons.OK,MessageBoxIcon.Information);
 						return;
 					}
 					// Drops the trailing ';'. An empty list stays empty, so a package with only a
@@ -1969,7 +1969,7 @@ namespace SendData
 					{
 						// A failure here is reported, but building continues; the XML write below
 						// then decides success.
-						vPackageDirInfo.CreateSubdirectory(PackageName.Text.ToString());
+						vPackageDirInfo.CreateSubdirectory(PackageName.Text);
 					}
 					catch
 					{
@@ -1981,9 +1981,9 @@ namespace SendData
 					// name. For example, a 50-character name gives folder "<50 chars>" and file
 					// "<first 45 chars>.xml".
 					if(PackageName.Text.Length>45)
-						vFile=vPath+"\\"+PackageName.Text.ToString().Trim()+"\\"+PackageName.Text.ToString().Trim().Substring(0,45)+".xml";
+						vFile=vPath+"\\"+PackageName.Text.Trim()+"\\"+PackageName.Text.Trim().Substring(0,45)+".xml";
 					else
-						vFile=vPath+"\\"+PackageName.Text.ToString().Trim()+"\\"+PackageName.Text.ToString().Trim()+".xml";
+						vFile=vPath+"\\"+PackageName.Text.Trim()+"\\"+PackageName.Text.Trim()+".xml";
 					try
 					{
 						bool Flag=vEle.WriteToXml(vFile,true,false);
@@ -1993,7 +1993,7 @@ namespace SendData
 						if(Flag)
 						{
 							//压缩文件
-							ZipFile(PackageName.Text.ToString().Trim()+".Titans",vPath+"\\"+PackageName.Text.ToString().Trim());
+							ZipFile(PackageName.Text.Trim()+".Titans",vPath+"\\"+PackageName.Text.Trim());
 							//这里将文件压缩,压缩好后打包结束。
 
 							MessageBox.Show("数据包创建成功！","提示",MessageBoxButtons.OK,MessageBoxIcon.Information);
@@ -2007,7 +2007,7 @@ namespace SendData
 							// so it does not appear in the package list.
 							MessageBox.Show("数据包创建失败！","提示",MessageBoxButtons.OK,MessageBoxIcon.Information);
 							//删除路径
-							System.IO.DirectoryInfo vdirpath=new System.IO.DirectoryInfo(vPath+"\\"+PackageName.Text.ToString().Trim());
+							System.IO.DirectoryInfo vdirpath=new System.IO.DirectoryInfo(vPath+"\\"+PackageName.Text.Trim());
 							try
 							{
 								//删除路径
@@ -2021,7 +2021,7 @@ namespace SendData
 					catch(System.Exception ex)
 					{
 						vEle=null;
-						MessageBox.Show(ex.Message.ToString(),"提示",MessageBoxButtons.OK,MessageBoxIcon.Information);
+						MessageBox.Show(ex.Message,"提示",MessageBoxButtons.OK,MessageBoxIcon.Information);
 					}
 				}
 				else
@@ -2130,18 +2130,18 @@ namespace SendData
 				if(this.ListPackage.Items[i].Checked)
 				{
 					//获得目标路径
-					System.IO.DirectoryInfo vPackPath=new System.IO.DirectoryInfo(this.vPath+"\\"+this.ListPackage.Items[i].Text.ToString().Trim());
+					System.IO.DirectoryInfo vPackPath=new System.IO.DirectoryInfo(this.vPath+"\\"+this.ListPackage.Items[i].Text.Trim());
 					System.IO.FileInfo[] vPackFile=vPackPath.GetFiles("*.*");
 					System.IO.DirectoryInfo vNewPath=new System.IO.DirectoryInfo(despath);
-					vNewPath.CreateSubdirectory(this.ListPackage.Items[i].Text.ToString().Trim());
+					vNewPath.CreateSubdirectory(this.ListPackage.Items[i].Text.Trim());
 					foreach(System.IO.FileInfo vFile in vPackFile)
 					{
-						vFile.CopyTo(vNewPath.FullName+"\\"+this.ListPackage.Items[i].Text.ToString().Trim()+"\\"+vFile.Name,true);
+						vFile.CopyTo(vNewPath.FullName+"\\"+this.ListPackage.Items[i].Text.Trim()+"\\"+vFile.Name,true);
 					}
 					LibWrap oInitIni=new LibWrap();
 					// The DataPack section maps package name to "已发送". Any non-empty value is read
 					// back as sent.
-					oInitIni.WritePrivateProfileStringC("DataPack",this.ListPackage.Items[i].Text.ToString().Trim(),"已发送",iniPath);
+					oInitIni.WritePrivateProfileStringC("DataPack",this.ListPackage.Items[i].Text.Trim(),"已发送",iniPath);
 					this.ListPackage.Items[i].ForeColor=System.Drawing.Color.Red;
 					oInitIni=null;
 				}
@@ -2185,7 +2185,7 @@ namespace SendData
 				{
 					if(this.ListPackage.Items[i].Checked)
 					{
-						sPackName=vPath+"\\"+this.ListPackage.Items[i].Text.ToString();
+						sPackName=vPath+"\\"+this.ListPackage.Items[i].Text;
 
 						//回删[Begin]
 						string path="";
@@ -2223,7 +2223,7 @@ namespace SendData
 								if(f.Extension==".Titans")
 								{
 									UnZipFile(path,Application.StartupPath+"\\Document\\");
-									System.IO.DirectoryInfo oDirInfo1=new System.IO.DirectoryInfo(Application.StartupPath+"\\Document\\"+this.ListPackage.Items[i].Text.ToString().Trim());
+									System.IO.DirectoryInfo oDirInfo1=new System.IO.DirectoryInfo(Application.StartupPath+"\\Document\\"+this.ListPackage.Items[i].Text.Trim());
 									{
 										System.IO.FileInfo[] fileinfos1=oDirInfo1.GetFiles("*.*");
 										foreach(System.IO.FileInfo f1 in fileinfos1)
@@ -2263,7 +2263,7 @@ namespace SendData
 									}
 									catch (System.Exception ex)
 									{
-										MessageBox.Show(ex.Message.ToString(),"提示",MessageBoxButtons.OK,MessageBoxIcon.Information);
+										MessageBox.Show(ex.Message,"提示",MessageBoxButtons.OK,MessageBoxIcon.Information);
 									}
 
 									vPackage=null;
@@ -2295,8 +2295,8 @@ namespace SendData
 			try
 			{
 				o=ListPackage.CheckedItems[0];
-				PackageName.Text=o.Text.ToString();
-				path=vPath+"\\"+o.Text.ToString().Trim();
+				PackageName.Text=o.Text;
+				path=vPath+"\\"+o.Text.Trim();
 				System.IO.DirectoryInfo oDirInfo=new System.IO.DirectoryInfo(path);
 				//得到选中的目录中的所有文件文件夹
 				{
@@ -2307,7 +2307,7 @@ namespace SendData
 						if(f.Extension==".Titans")
 						{
 							UnZipFile(path,Application.StartupPath+"\\Document\\");
-							System.IO.DirectoryInfo oDirInfo1=new System.IO.DirectoryInfo(Application.StartupPath+"\\Document\\"+o.Text.ToString().Trim());
+							System.IO.DirectoryInfo oDirInfo1=new System.IO.DirectoryInfo(Application.StartupPath+"\\Document\\"+o.Text.Trim());
 							{
 								System.IO.FileInfo[] fileinfos1=oDirInfo1.GetFiles("*.*");
 								foreach(System.IO.FileInfo f1 in fileinfos1)
@@ -2355,42 +2355,42 @@ namespace SendData
 					{
 
 						InitFile(oPackFile);
-						this.FLH.Text=vPackage.FLH.ToString();
-						this.QZH.Text=vPackage.QZH.ToString();
-						this.ZRZ.Text=vPackage.WJZRZ.ToString();
-						this.XCDW.Text=vPackage.WJXCDW.ToString();
+						this.FLH.Text=vPackage.FLH;
+						this.QZH.Text=vPackage.QZH;
+						this.ZRZ.Text=vPackage.WJZRZ;
+						this.XCDW.Text=vPackage.WJXCDW;
 						// A year of 0001 is the default DateTime, meaning no date was stored. The
 						// picker then keeps its current value rather than being set to that date.
 						if(vPackage.WJXCSJ.ToShortDateString().Substring(0,4)!="0001")
 							this.XCSJ.Value=vPackage.WJXCSJ;
-						this.WJBT.Text=vPackage.WJBT.ToString();
-						this.WJH.Text=vPackage.WJH.ToString();
+						this.WJBT.Text=vPackage.WJBT;
+						this.WJH.Text=vPackage.WJH;
 						this.MJ.Text=vPackage.getMJ();
-						this.BGQX.Text=vPackage.BGQX.ToString();
+						this.BGQX.Text=vPackage.BGQX;
 						this.ZT.Text=vPackage.getZT();
-						this.ZTGG.Text=vPackage.ZTGG.ToString();
+						this.ZTGG.Text=vPackage.ZTGG;
 						this.SJLX.Text=vPackage.getSJLX();
-						this.SJGS.Text=vPackage.SJGS.ToString();
-						this.JMFS.Text=vPackage.JMFS.ToString();
-						this.JSDW.Text=vPackage.JSDW.ToString();
-						this.JSR.Text=vPackage.JSZ.ToString();
+						this.SJGS.Text=vPackage.SJGS;
+						this.JMFS.Text=vPackage.JMFS;
+						this.JSDW.Text=vPackage.JSDW;
+						this.JSR.Text=vPackage.JSZ;
 						if(vPackage.JSSJ.ToShortDateString().Substring(0,4)!="0001")
 							this.JSSJ.Value=vPackage.JSSJ;
-						this.Gl.Text=vPackage.GL.ToString();
-						this.FGFW.Text=vPackage.FGFW.ToString();
-						this.YZ.Text=vPackage.YZ.ToString();
-						this.SYRZ.Text=vPackage.SYRZ.ToString();
-						this.NRMX.Text=vPackage.NRMS.ToString();
-						this.YHQX.Text=vPackage.YHQX.ToString();
-						this.CZJG.Text=vPackage.CZSQJG.ToString();
-						this.CZZRZ.Text=vPackage.CZZRZ.ToString();
-						this.CZXW.Text=vPackage.CZXW.ToString();
+						this.Gl.Text=vPackage.GL;
+						this.FGFW.Text=vPackage.FGFW;
+						this.YZ.Text=vPackage.YZ;
+						this.SYRZ.Text=vPackage.SYRZ;
+						this.NRMX.Text=vPackage.NRMS;
+						this.YHQX.Text=vPackage.YHQX;
+						this.CZJG.Text=vPackage.CZSQJG;
+						this.CZZRZ.Text=vPackage.CZZRZ;
+						this.CZXW.Text=vPackage.CZXW;
 						if(vPackage.CZSJ.ToShortDateString().Substring(0,4)!="0001")
 							this.CZSJ.Value=vPackage.CZSJ;
-						this.BCRZ.Text=vPackage.BCRZ.ToString();
-						this.CCWZ.Text=vPackage.CCWZ.ToString();
-						this.YYHJ.Text=vPackage.YYHJ.ToString();
-						this.ZTC.Text=vPackage.ZTC.ToString();
+						this.BCRZ.Text=vPackage.BCRZ;
+						this.CCWZ.Text=vPackage.CCWZ;
+						this.YYHJ.Text=vPackage.YYHJ;
+						this.ZTC.Text=vPackage.ZTC;
 						vPackage=null;
 
 					}
@@ -2403,13 +2403,13 @@ namespace SendData
 				}
 				catch(System.Exception ex)
 				{
-					MessageBox.Show(ex.Message.ToString(),"提示",MessageBoxButtons.OK,MessageBoxIcon.Information);
+					MessageBox.Show(ex.Message,"提示",MessageBoxButtons.OK,MessageBoxIcon.Information);
 					return -1;
 				}
 			}
 			catch(System.Exception ex)
 			{
-				MessageBox.Show(ex.Message.ToString(),"提示");
+				MessageBox.Show(ex.Message,"提示");
 				return -1;
 			}
 			return 1;
@@ -2429,7 +2429,7 @@ namespace SendData
 			}
 			catch(System.Exception ex)
 			{
-				MessageBox.Show(ex.Message.ToString(),"提示",MessageBoxButtons.OK,MessageBoxIcon.Information);
+				MessageBox.Show(ex.Message,"提示",MessageBoxButtons.OK,MessageBoxIcon.Information);
 				vAuto.Dispose();
 			}
 		}
@@ -2497,7 +2497,7 @@ namespace SendData
 			FolderDialog ofrm=new FolderDialog();
 			if(ofrm.DisplayDialog()==DialogResult.OK)
 			{
-				FilePath.Text=ofrm.Path.ToString();
+				FilePath.Text=ofrm.Path;
 				this.InitFile(this.FilePath.Text);
 			}
 		}
@@ -2513,17 +2513,17 @@ namespace SendData
 			this.Cursor=Cursors.WaitCursor;
 			System.Windows.Forms.ListViewItem vitem=FileNameList.SelectedItems[0];
 			vitem.ForeColor=System.Drawing.Color.Red;
-			int i=vitem.Text.ToString().IndexOf(".");
+			int i=vitem.Text.IndexOf(".");
 			string va="";
 			if(i>0)
-				va=vitem.Text.ToString().Substring(0,i);
+				va=vitem.Text.Substring(0,i);
 			else
-				va=vitem.Text.ToString();
+				va=vitem.Text;
 			PackageName.Text=va;
 			if (FileNameList.SelectedItems.Count>0)
 			{
 				System.IO.FileInfo vFileNameExtend=new System.IO.FileInfo(FileNameList.SelectedItems[0].Text);
-				SJGS.Text=vFileNameExtend.Extension.ToString().TrimStart('.');
+				SJGS.Text=vFileNameExtend.Extension.TrimStart('.');
 			}
 			//将别的数据包设置成黑色
 			for(int j=0;j<FileNameList.Items.Count;j++)
@@ -2539,9 +2539,9 @@ namespace SendData
 				{
 					// MainFileChange is raised only when the main file actually changes. This lets
 					// the tab switch re-read the metadata INI once.
-					if(!MainFilename.Equals(oFile.FullName.ToString()))
+					if(!MainFilename.Equals(oFile.FullName))
 					{
-						MainFilename=oFile.FullName.ToString();
+						MainFilename=oFile.FullName;
 						MainFileChange=true;
 					}
 					if(this.vWord!=null)
@@ -2645,7 +2645,7 @@ namespace SendData
 			if (FileNameList.SelectedItems.Count>0)
 			{
 				System.IO.FileInfo vFileNameExtend=new System.IO.FileInfo(FileNameList.SelectedItems[0].Text);
-				SJGS.Text=vFileNameExtend.Extension.ToString().TrimStart('.');
+				SJGS.Text=vFileNameExtend.Extension.TrimStart('.');
 			}
 			LibWrap oInitIni=new LibWrap();
 			System.Text.StringBuilder oValuePath=new System.Text.StringBuilder(1024);
@@ -2678,7 +2678,7 @@ namespace SendData
 				}
 				catch(System.Exception ex)
 				{
-					MessageBox.Show(ex.Message.ToString(),"错误",MessageBoxButtons.OK,MessageBoxIcon.Information);
+					MessageBox.Show(ex.Message,"错误",MessageBoxButtons.OK,MessageBoxIcon.Information);
 				}
 				try
 				{
@@ -2725,13 +2725,13 @@ namespace SendData
 					catch(System.Exception ex)
 					{
 						MainFileChange=true;
-						MessageBox.Show(ex.Message.ToString(),"错误",MessageBoxButtons.OK,MessageBoxIcon.Information);
+						MessageBox.Show(ex.Message,"错误",MessageBoxButtons.OK,MessageBoxIcon.Information);
 					}
 				}
 				catch(System.Exception ex)
 				{
 					MainFileChange=true;
-					MessageBox.Show(ex.Message.ToString(),"错误",MessageBoxButtons.OK,MessageBoxIcon.Information);
+					MessageBox.Show(ex.Message,"错误",MessageBoxButtons.OK,MessageBoxIcon.Information);
 				}
 			}
 		}
@@ -2756,17 +2756,17 @@ namespace SendData
 				{
 					if(this.ListPackage.Items[i].Checked)
 					{
-						if(!vEmail.AutoSend(eMail.ToString(),eMail.ToString(),
-							"数据包","",vPath+"\\"+this.ListPackage.Items[i].Text.ToString().Trim(),eMailName.ToString(),eMailPassWord.ToString(),SmtpServer,QuanZongHao))
+						if(!vEmail.AutoSend(eMail,eMail,
+							"数据包","",vPath+"\\"+this.ListPackage.Items[i].Text.Trim(),eMailName,eMailPassWord,SmtpServer,QuanZongHao))
 						{
-							sb.Append(ff.ToString()+"、"+this.ListPackage.Items[i].Text.ToString()+"\r\n");
+							sb.Append(ff.ToString()+"、"+this.ListPackage.Items[i].Text+"\r\n");
 							ff++;
 						}
 						else
 						{
 							//记录为发送状态
 							LibWrap oInitIni=new LibWrap();
-							oInitIni.WritePrivateProfileStringC("DataPack",this.ListPackage.Items[i].Text.ToString().Trim(),"已发送",iniPath);
+							oInitIni.WritePrivateProfileStringC("DataPack",this.ListPackage.Items[i].Text.Trim(),"已发送",iniPath);
 							this.ListPackage.Items[i].ForeColor=System.Drawing.Color.Red;
 							oInitIni=null;
 						}
@@ -2786,7 +2786,7 @@ namespace SendData
 			catch(System.Exception ex)
 			{
 				//发送数据包
-				MessageBox.Show(ex.Message.ToString(),"错误",MessageBoxButtons.OK,MessageBoxIcon.Information);
+				MessageBox.Show(ex.Message,"错误",MessageBoxButtons.OK,MessageBoxIcon.Information);
 				vEmail.Dispose();
 			}
 		}
@@ -2913,8 +2913,8 @@ namespace SendData
 			try
 			{
 				o=ListPackage.Items[ID];
-				this.PackageName.Text=o.Text.ToString();
-				path=vPath+"\\"+o.Text.ToString().Trim()+"\\";
+				this.PackageName.Text=o.Text;
+				path=vPath+"\\"+o.Text.Trim()+"\\";
 				//开始遍历文件路径
 				System.IO.DirectoryInfo oDirInfo=new System.IO.DirectoryInfo(path);
 				{
@@ -2928,7 +2928,7 @@ namespace SendData
 							{
 								//开始解压
 								UnZipFile(path,Application.StartupPath+"\\Document\\");
-								System.IO.DirectoryInfo oDirInfo1=new System.IO.DirectoryInfo(Application.StartupPath+"\\Document\\"+o.Text.ToString().Trim());
+								System.IO.DirectoryInfo oDirInfo1=new System.IO.DirectoryInfo(Application.StartupPath+"\\Document\\"+o.Text.Trim());
 								{
 									System.IO.FileInfo[] fileinfos1=oDirInfo1.GetFiles("*.*");
 									foreach(System.IO.FileInfo f1 in fileinfos1)
@@ -2977,40 +2977,40 @@ namespace SendData
 
 							//读取数据包的标识文件列表
 							InitPackFile(oPackFile);
-							this.FLH.Text=vPackage.FLH.ToString();
-							this.QZH.Text=vPackage.QZH.ToString();
-							this.ZRZ.Text=vPackage.WJZRZ.ToString();
-							this.XCDW.Text=vPackage.WJXCDW.ToString();
+							this.FLH.Text=vPackage.FLH;
+							this.QZH.Text=vPackage.QZH;
+							this.ZRZ.Text=vPackage.WJZRZ;
+							this.XCDW.Text=vPackage.WJXCDW;
 							if(vPackage.WJXCSJ.ToShortDateString().Substring(0,4)!="0001")
 								this.XCSJ.Value=vPackage.WJXCSJ;
-							this.WJBT.Text=vPackage.WJBT.ToString();
-							this.WJH.Text=vPackage.WJH.ToString();
+							this.WJBT.Text=vPackage.WJBT;
+							this.WJH.Text=vPackage.WJH;
 							this.MJ.Text=vPackage.getMJ();
-							this.BGQX.Text=vPackage.BGQX.ToString();
+							this.BGQX.Text=vPackage.BGQX;
 							this.ZT.Text=vPackage.getZT();
-							this.ZTGG.Text=vPackage.ZTGG.ToString();
+							this.ZTGG.Text=vPackage.ZTGG;
 							this.SJLX.Text=vPackage.getSJLX();
-							this.SJGS.Text=vPackage.SJGS.ToString();
-							this.JMFS.Text=vPackage.JMFS.ToString();
-							this.JSDW.Text=vPackage.JSDW.ToString();
-							this.JSR.Text=vPackage.JSZ.ToString();
+							this.SJGS.Text=vPackage.SJGS;
+							this.JMFS.Text=vPackage.JMFS;
+							this.JSDW.Text=vPackage.JSDW;
+							this.JSR.Text=vPackage.JSZ;
 							if(vPackage.JSSJ.ToShortDateString().Substring(0,4)!="0001")
 								this.JSSJ.Value=vPackage.JSSJ;
-							this.Gl.Text=vPackage.GL.ToString();
-							this.FGFW.Text=vPackage.FGFW.ToString();
-							this.YZ.Text=vPackage.YZ.ToString();
-							this.SYRZ.Text=vPackage.SYRZ.ToString();
-							this.NRMX.Text=vPackage.NRMS.ToString();
-							this.YHQX.Text=vPackage.YHQX.ToString();
-							this.CZJG.Text=vPackage.CZSQJG.ToString();
-							this.CZZRZ.Text=vPackage.CZZRZ.ToString();
-							this.CZXW.Text=vPackage.CZXW.ToString();
+							this.Gl.Text=vPackage.GL;
+							this.FGFW.Text=vPackage.FGFW;
+							this.YZ.Text=vPackage.YZ;
+							this.SYRZ.Text=vPackage.SYRZ;
+							this.NRMX.Text=vPackage.NRMS;
+							this.YHQX.Text=vPackage.YHQX;
+							this.CZJG.Text=vPackage.CZSQJG;
+							this.CZZRZ.Text=vPackage.CZZRZ;
+							this.CZXW.Text=vPackage.CZXW;
 							if(vPackage.CZSJ.ToShortDateString().Substring(0,4)!="0001")
 								this.CZSJ.Value=vPackage.CZSJ;
-							this.BCRZ.Text=vPackage.BCRZ.ToString();
-							this.CCWZ.Text=vPackage.CCWZ.ToString();
-							this.YYHJ.Text=vPackage.YYHJ.ToString();
-						    this.ZTC.Text=vPackage.ZTC.ToString();
+							this.BCRZ.Text=vPackage.BCRZ;
+							this.CCWZ.Text=vPackage.CCWZ;
+							this.YYHJ.Text=vPackage.YYHJ;
+						    this.ZTC.Text=vPackage.ZTC;
 
 							vPackage=null;
 						}
@@ -3023,7 +3023,7 @@ namespace SendData
 					}
 					catch(System.Exception ex)
 					{
-						MessageBox.Show(ex.Message.ToString(),"提示",MessageBoxButtons.OK,MessageBoxIcon.Information);
+						MessageBox.Show(ex.Message,"提示",MessageBoxButtons.OK,MessageBoxIcon.Information);
 						return -1;
 					}
 				}
@@ -3032,7 +3032,7 @@ namespace SendData
 			}
 			catch(System.Exception ex)
 			{
-				MessageBox.Show(ex.Message.ToString(),"提示");
+				MessageBox.Show(ex.Message,"提示");
 				return -1;
 			}
 			return 1;
@@ -3287,8 +3287,8 @@ namespace SendData
 			for(int m=0;m<nUp;m++)
 			{
 				o=ListPackage.CheckedItems[m];
-				PackageName.Text=o.Text.ToString();
-				string path=vPath+"\\"+o.Text.ToString().Trim()+"\\";
+				PackageName.Text=o.Text;
+				string path=vPath+"\\"+o.Text.Trim()+"\\";
 				//开始遍历文件路径
 				System.IO.DirectoryInfo oDirInfo=new System.IO.DirectoryInfo(path);
 				{
@@ -3302,7 +3302,7 @@ namespace SendData
 							{
 								//开始解压
 								UnZipFile(path,Application.StartupPath+"\\Document\\");
-								System.IO.DirectoryInfo oDirInfo1=new System.IO.DirectoryInfo(Application.StartupPath+"\\Document\\"+o.Text.ToString().Trim());
+								System.IO.DirectoryInfo oDirInfo1=new System.IO.DirectoryInfo(Application.StartupPath+"\\Document\\"+o.Text.Trim());
 								{
 									System.IO.FileInfo[] fileinfos1=oDirInfo1.GetFiles("*.*");
 									foreach(System.IO.FileInfo f1 in fileinfos1)
@@ -3341,32 +3341,32 @@ namespace SendData
 
 					if(vPackage.ReadFromXml(path,oPackFile))
 					{
-						obj[0]=vPackage.QZH.ToString();
-						obj[1]=vPackage.WJH.ToString();
-						obj[2]=vPackage.WJBT.ToString();
+						obj[0]=vPackage.QZH;
+						obj[1]=vPackage.WJH;
+						obj[2]=vPackage.WJBT;
 						obj[3]="";
 						try
 						{
 							// Linked files are ';'-separated, and only the text before each first
 							// '.' is kept. For example, "D:\a.doc;D:\b.txt" gives "  D:\a  D:\b".
 							// A read failure leaves the column empty.
-							vSplitString=vPackage.getLinkWJM().ToString().Split(';');
+							vSplitString=vPackage.getLinkWJM().Split(';');
 							for(int r=0;r<vSplitString.GetUpperBound(0)+1;r++)
 							{
 								string[] nSplitString=null;
 								nSplitString=vSplitString[r].Split('.');
-								obj[3]=obj[3].ToString()+"  "+nSplitString[0].ToString();
+								obj[3]=obj[3].ToString()+"  "+nSplitString[0];
 							}
 						}
 						catch
 						{
 							obj[3]="";
 						}
-						obj[4]=vPackage.WJXCDW.ToString();
+						obj[4]=vPackage.WJXCDW;
 						obj[5]="档案局";
 						obj[6]=System.DateTime.Now.ToString();
-						obj[7]=vPackage.getMJ().ToString();
-						obj[8]=vPackage.getZT().ToString();
+						obj[7]=vPackage.getMJ();
+						obj[8]=vPackage.getZT();
 						obj[9]="";
 						ds.Tables[0].Rows.Add(obj);
 					}
