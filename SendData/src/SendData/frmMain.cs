@@ -3394,7 +3394,7 @@ namespace SendData
 			this.panel2.Height=this.Height;
 			this.panel1.Height=this.Height;
 			this.panel2.Width=200;
-			this.panel1.Width=this.Width-200;
+			this.panel1.Width=this.Width-this.panel2.Width;
 			this.tabControl2.Height=this.panel1.Height;
 			this.tabControl2.Width=this.panel1.Width;
 			this.tabControl1.Width=this.panel2.Width;
@@ -3596,7 +3596,7 @@ namespace SendData
 						} 
 						btFiveRead.CopyTo(btAll,allArray); 
 					} 
-					allArray=allArray+1024;
+					allArray=allArray+ReadCount;
 				}while(ReadCount==nReadSize); 
 				stream.Close(); 
 				return btAll; 
